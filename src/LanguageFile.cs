@@ -51,8 +51,6 @@ namespace Common.Language
         /// <param name="folderPath">文件夹</param>
         private void InitByFolder(string name, string folderPath)
         {
-            string filePath;
-
             _name = name;
 
             // An unreadable file throws from AnalyseFile and ends this loop. Files already read
@@ -65,8 +63,7 @@ namespace Common.Language
                 string[] strFileList = System.IO.Directory.GetFiles(folderPath, "*.txt");
                 foreach (string file in strFileList)
                 {
-                    filePath = file;
-                    AnalyseFile(filePath);
+                    AnalyseFile(file);
                 }
             }
             catch (Exception e)
