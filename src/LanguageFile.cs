@@ -100,10 +100,8 @@ namespace Common.Language
 
             LanguageGroup group = null;
 
-            foreach (string line in fileLine)
+            foreach (string strLine in fileLine)
             {
-                string strLine = line;
-
                 // 没有一行起始符的行忽略
                 if (strLine.StartsWith("[") == false)
                     continue;
