@@ -53,8 +53,7 @@ namespace Common.Language
         {
             _name = name;
 
-            // An unreadable file throws from AnalyseFile and ends this loop. Files already read
-            // keep their entries, later files are skipped, and no error reaches the caller.
+            // A missing folder or an unreadable file ends this loop and is thrown on to the caller.
             try
             {
                 // GetFiles does not guarantee an order, and the first definition of a group or
@@ -69,6 +68,7 @@ namespace Common.Language
             catch (Exception e)
             {
                 string strError = e.Message;
+                throw;
             }
         }
 

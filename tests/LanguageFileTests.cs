@@ -47,15 +47,14 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void UnreadableFileThrowsAndMissingFolderDoesNot()
+        public void UnreadableFileAndMissingFolderThrow()
         {
             string missing = Path.Combine(NewFolder(), "none");
 
             Exception e = Assert.ThrowsAny<Exception>(() => new LanguageFile("en", missing + ".txt", false));
             Assert.Contains(missing + ".txt", e.Message);
 
-            LanguageFile language = new LanguageFile("en", missing, true);
-            Assert.Equal("", language.GetItem("Menu", "Open"));
+            Assert.ThrowsAny<Exception>(() => new LanguageFile("en", missing, true));
         }
 
         [Fact]
